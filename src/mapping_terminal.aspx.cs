@@ -182,10 +182,9 @@ public partial class Setting_mapping_terminal : System.Web.UI.Page
             
             }
         }
-        catch (Exception ex )
+        catch (Exception)
         {
             Response.Write("<SCRIPT LANGUAGE='JAVASCRIPT'>alert('Update data failed.')</SCRIPT>");
-            Response.Write(ex.ToString());
 
         }
 

@@ -75,7 +75,10 @@ public class MappingTerminalTests
     {
         await Show("4");
         await Post("__EVENTTARGET", Link("editsetting"));
-        await Post(TextBoxWith("401"), "402", TextBoxWith("T-401"), "T-402", "__EVENTTARGET", Link("updatesetting"));
+        await Post(TextBoxWith("401"), "x", "__EVENTTARGET", Link("updatesetting"));
+        Assert.Contains("alert('Update data failed.')", page);
+        Assert.DoesNotContain("Exception", page);
+        await Post(TextBoxWith("x"), "402", TextBoxWith("T-401"), "T-402", "__EVENTTARGET", Link("updatesetting"));
         Assert.Contains("alert('Update data complete.')", page);
         Assert.Equal("", Link("updatesetting"));
         await Show("4");
