@@ -52,6 +52,8 @@ public partial class Setting_mapping_terminal : System.Web.UI.Page
     {
         try
         {
+            // A handler that has already opened objCon closes it before it is replaced.
+            objCon.Close();
             this.objCon = objDB.EstablishConnection();
             DataTable dt = new DataTable();
             // Mappings are scoped to the selected product level, and every query on this page

@@ -31,6 +31,14 @@ public class MappingTerminalTests
     string TextBoxWith(string value) => Regex.Matches(page, "<input [^>]*>").Select(m => m.Value)
         .Where(tag => Attribute(tag, "value") == value).Select(tag => Attribute(tag, "name")).Single();
 
+    // The connections the page still holds open on the server.
+    static string OpenConnections()
+    {
+        var query = new ProcessStartInfo("mariadb", "-N -e \"SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE USER='pos'\"") { RedirectStandardOutput = true };
+        using var mariadb = Process.Start(query)!;
+        return mariadb.StandardOutput.ReadToEnd().Trim();
+    }
+
     async Task Show(string productLevel)
     {
         await Load();
@@ -61,6 +69,7 @@ public class MappingTerminalTests
         await Show("3");
         await Post("tbaddcomputerid", "302", "tbaddterminalcode", "T-302", "btnadddata", "Add");
         Assert.Contains("<td>T-302</td>", page);
+        Assert.Equal("0", OpenConnections());
         await Post("tbaddcomputerid", "303", "tbaddterminalcode", "", "btnadddata", "Add");
         Assert.Contains("alert('Please insert data.')", page);
         await Post("tbaddcomputerid", "x", "tbaddterminalcode", "T-304", "btnadddata", "Add");
