@@ -39,9 +39,8 @@ public partial class Setting_mapping_terminal : System.Web.UI.Page
 
     public void BindProductLevel()
         {
-            DataTable table = new DataTable();
             // Only product levels not flagged as deleted are offered.
-            table = objDB.List("SELECT * FROM productlevel WHERE Deleted=0;", this.objCon);
+            DataTable table = objDB.List("SELECT * FROM productlevel WHERE Deleted=0;", this.objCon);
             this.ddlproductlevel.DataTextField = "ProductLevelName";
             this.ddlproductlevel.DataValueField = "ProductLevelID";
             this.ddlproductlevel.DataSource = table;
@@ -55,10 +54,9 @@ public partial class Setting_mapping_terminal : System.Web.UI.Page
             // A handler that has already opened objCon closes it before it is replaced.
             objCon.Close();
             this.objCon = objDB.EstablishConnection();
-            DataTable dt = new DataTable();
             // Mappings are scoped to the selected product level, and every query on this page
             // filters by it.
-            dt = objDB.List("SELECT * FROM ralrilio_mappingterminal WHERE ProductLevelID=" + Convert.ToInt32(ddlproductlevel.SelectedValue) + ";", objCon);
+            DataTable dt = objDB.List("SELECT * FROM ralrilio_mappingterminal WHERE ProductLevelID=" + Convert.ToInt32(ddlproductlevel.SelectedValue) + ";", objCon);
             // The add form is shown only after a level's mappings have been loaded.
             tableadddata.Attributes.Add("style", "display:normal");
             // Cached in ViewState so edit and cancel can rebind the grid on postback without
@@ -136,7 +134,7 @@ public partial class Setting_mapping_terminal : System.Web.UI.Page
             {
                 // Convert.ToInt32 throws on a non-numeric ComputerID. The catch then reports the
                 // failure and clears both boxes.
-                objDB.sqlExecute("INSERT INTO ralrilio_mappingterminal (ProductLevelID, ComputerID, TerminalCode) VALUES (" + Convert.ToInt32(ddlproductlevel.SelectedValue) + ", " + Convert.ToInt32(tbaddcomputerid.Text) + ",'" + MySqlHelper.EscapeString(tbaddterminalcode.Text.ToString()) + "');", objCon);
+                objDB.sqlExecute("INSERT INTO ralrilio_mappingterminal (ProductLevelID, ComputerID, TerminalCode) VALUES (" + Convert.ToInt32(ddlproductlevel.SelectedValue) + ", " + Convert.ToInt32(tbaddcomputerid.Text) + ",'" + MySqlHelper.EscapeString(tbaddterminalcode.Text) + "');", objCon);
                 tbaddcomputerid.Text = "";
                 tbaddterminalcode.Text = "";
                 BindTable();
